@@ -21,10 +21,6 @@ namespace PrireNor.PM.Util
                 FastZip fZip = new FastZip();
                 fZip.CreateZip(fs, filesPath + Path.DirectorySeparatorChar, true, ".*$", "");
             }
-            catch (Exception)
-            {
-                throw;
-            }
             finally
             {
                 if (fs != null)
